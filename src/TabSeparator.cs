@@ -1,0 +1,1 @@
+namespace Infragistics.WebUI.UltraWebTab{public class TabSeparator:TabItem{public TabSeparator():base(){}public TabSeparator(string text):base(text,true){}internal TabSeparator(string text,bool isTrack):base(text,isTrack){}}}
