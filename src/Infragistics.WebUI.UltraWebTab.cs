@@ -139,7 +139,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable (EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDefaultTabStyle()
 		{
-			return Style.HasData( rp.DefaultTabStyle );
+			return Infragistics.WebUI.Shared.Style.HasData( rp.DefaultTabStyle );
 		}
 		
 		/// <summary>
@@ -181,7 +181,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable (EditorBrowsableState.Never)]
 		protected bool ShouldSerializeHoverTabStyle()
 		{
-			return Style.HasData( rp.HoverTabStyle );
+			return Infragistics.WebUI.Shared.Style.HasData( rp.HoverTabStyle );
 		}
 		
 		/// <summary>
@@ -223,7 +223,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable (EditorBrowsableState.Never)]
 		protected bool ShouldSerializeSelectedTabStyle()
 		{
-			return Style.HasData( rp.SelectedTabStyle );
+			return Infragistics.WebUI.Shared.Style.HasData( rp.SelectedTabStyle );
 		}
 		
 		/// <summary>
@@ -265,7 +265,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable (EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDisabledTabStyle()
 		{
-			return Style.HasData( rp.DisabledTabStyle );
+			return Infragistics.WebUI.Shared.Style.HasData( rp.DisabledTabStyle );
 		}
 		
 		/// <summary>
@@ -306,7 +306,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable (EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDefaultTabSeparatorStyle()
 		{
-			return Style.HasData( rp.DefaultTabSeparatorStyle );
+			return Infragistics.WebUI.Shared.Style.HasData( rp.DefaultTabSeparatorStyle );
 		}
 		
 

@@ -612,7 +612,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			if (this.disabledStyle != null)
 				viewStateObjects[4] = ((IStateManager)this.disabledStyle).SaveViewState();
 
-			if (this.contentPane != null && this.contentPane.HasData() != false)
+			if (this.contentPane != null && this.contentPane.HasData() != null)
 				viewStateObjects[5] = this.contentPane.SaveState();
 
 
