@@ -369,11 +369,11 @@ namespace Infragistics.WebUI.UltraWebTab
 						{
 							iwl("<tr>");
 							RenderContent();
-							iwl("");
+							iwl("</tr>");
 						}
 					}
 
-					iwl("");
+					iwl("<tr><td>");
 
 					indent();
 					RenderTableID("width=\"100%\"");
@@ -401,10 +401,10 @@ namespace Infragistics.WebUI.UltraWebTab
 					}
 			
 					outdent();
-					iwl("");
+					iwl("</tr>");
 					iwl("</table>");	// end of table with id of form <ctrl>_tbl
 					outdent();
-					iwl("");
+					iwl("</td></tr>");
 					outdent();
 
 					if (rp.TabOrientation == TabOrientation.TopLeft || rp.TabOrientation == TabOrientation.TopRight) 
@@ -414,7 +414,7 @@ namespace Infragistics.WebUI.UltraWebTab
 						{
 							iwl("<tr>");
 							RenderContent();
-							iwl("");
+							iwl("</tr>");
 						}
 					}
 					
@@ -458,7 +458,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					outdent();
 					iwl("</table>");	// end of table with id of form <ctrl>_tbl
 					outdent();
-					iwl("");
+					iwl("</td>");
 
 					if (rp.TabOrientation == TabOrientation.LeftTop || rp.TabOrientation == TabOrientation.LeftBottom) 
 					{
@@ -467,7 +467,7 @@ namespace Infragistics.WebUI.UltraWebTab
 							RenderContent();
 					}
 
-					iwl("");
+					iwl("</tr>");
 					break;
 			}
 			outdent();
@@ -477,7 +477,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 		private void RenderEnd()
 		{
-			iw("                    ");
+			iw("<tr><td colspan=\"3\" ");
 			w(WriteEnd());
 			w(" height=\"95%\">&nbsp;</td></tr>");
 		}
@@ -564,7 +564,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			if (txt.Length > 0)
 				w(" " + txt + " ");
 			
-			wl("");
+			wl("</td>");
 		}
 
 		protected override void RenderTab(Tab tab, int index)

@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			w(">");
 			w(image);
 			w(text);
-			wl("");
+			wl("</td>");
 		}
 		#endregion
 
@@ -224,7 +224,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				iwl("</a>");
 
 			this.outdent();
-			iwl(string.Empty);
+			iwl("</td>");
 
 			this.RenderRoundEdge(tab, index, 2);
 		}
@@ -282,14 +282,14 @@ namespace Infragistics.WebUI.UltraWebTab
 					{
 						iwl("<tr>");
 						RenderContent(false);
-						iwl(string.Empty);
+						iwl("</tr>");
 						
 						if (barHeight > 0)
 							iwl("<tr><td height=\"" + barHeight + "\"" + bkc + "><font style=\"font-size:2px;\"> &nbsp; </font></td></tr>");
 					}
 
 					// do the tabs in a second row
-					iwl(string.Empty);
+					iwl("<tr><td>");
 					indent();
 					iwl("<table border=\"0\" cellspacing=\"0\" cellpadding=\"0\">");
 					indent();
@@ -297,11 +297,11 @@ namespace Infragistics.WebUI.UltraWebTab
 					indent();
 					RenderTabs(false);
 					outdent();
-					iwl(string.Empty);
+					iwl("</tr>");
 					iwl("</table>");
 
 					outdent();
-					iwl(string.Empty);
+					iwl("</td></tr>");
 					outdent();
 
 					// put the row seperator row
@@ -316,7 +316,7 @@ namespace Infragistics.WebUI.UltraWebTab
 						//do the content as a second row
 						iwl("<tr>");
 						RenderContent(false);
-						iwl(string.Empty);
+						iwl("</tr>");
 					}
 					break;
 				}
@@ -349,7 +349,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					outdent();
 					iwl("</table>");
 					outdent();
-					iwl(string.Empty);
+					iwl("</td>");
 
 					//check to see if you have to draw the content now
 					if (to == TabOrientation.LeftTop ||
@@ -362,7 +362,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 						this.RenderContent(true);
 					}
-					iwl(string.Empty);
+					iwl("</tr>");
 					break;
 				}
 			}
@@ -481,6 +481,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			}
 			else
 			{
+				iwl("<tr><td>");
 				indent();
 				string targetUrl = selectedTab.ContentPane.TargetUrl;
 				bool contentDone = true;
@@ -522,12 +523,13 @@ namespace Infragistics.WebUI.UltraWebTab
 					iwl(string.Empty);
 
 				outdent();
+				iwl("</td></tr>");
 			}
 
 			iwl(string.Empty);
 			iwl("</table>");
 			outdent();
-			iwl(string.Empty);
+			iwl("</td>");
 		}
 		#endregion
 

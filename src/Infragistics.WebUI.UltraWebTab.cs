@@ -88,6 +88,7 @@ namespace Infragistics.WebUI.UltraWebTab
         /// </summary>
         private int postValue = -2;
 		private bool checkOldOnce = true;
+		private bool findingInTabs = false;
 
 
 		/// <summary>
@@ -730,7 +731,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		public Tab SelectedTabObject
 		{
 			get	{	return this.rp.SelectedTabReference; }
-			set	{ SelectedTabIndex = Tabs.GetTabIndex( value ); }
+			set	{ SelectedTabIndex = Tabs.IndexOf( value ); }
 		}
 
 
@@ -1000,14 +1001,20 @@ namespace Infragistics.WebUI.UltraWebTab
 			Control ctl = base.FindControl( id );
 			if ( ctl != null )
 				return ctl;
-			if ( ctl == null )
+			if ( ctl == null && !findingInTabs )
 			{
 				// When no direct child matches, each Tab is asked in turn, which reaches controls
-				// inside panes that are not in Controls.
-				foreach ( Object o in Tabs )
-					if ( o is Tab )
-						if ( ( ctl = ((Tab) o).FindControl( id ) ) != null )
-							return ctl;
+				// inside panes that are not in Controls. Mono's naming containers hand a failed
+				// search back up to this method, so the tabs are asked once per search.
+				findingInTabs = true;
+				try
+				{
+					foreach ( Object o in Tabs )
+						if ( o is Tab )
+							if ( ( ctl = ((Tab) o).FindControl( id ) ) != null )
+								return ctl;
+				}
+				finally { findingInTabs = false; }
 			}
 			return null;
 		}
@@ -1057,8 +1064,9 @@ namespace Infragistics.WebUI.UltraWebTab
             // cannot be compared.
             bool b = this.EnableViewState && this.postValue >= -1 && this.postValue != this.SelectedTab; 
             // The posted value is assigned even when it did not change the selection, so the
-            // selection always follows what the client sent.
-            this.SelectedTab = this.postValue;
+            // selection always follows what the client sent; nothing posted (-2) leaves it.
+            if (this.postValue >= -1)
+                this.SelectedTab = this.postValue;
 			if (!b)
 				this.postValue = -2;
 			return b;

@@ -414,8 +414,6 @@ namespace Infragistics.WebUI.UltraWebTab
 				return string.Empty;
 			// sides: top, right, bottom, left; which one faces the content
 			int toContent = new int[] { 2, 0, 1, 3 }[(int)rp.TabOrientation / 2];
-			if ((int)rp.TabOrientation >= 4)
-				toContent = ((int)rp.TabOrientation < 6) ? 1 : 3;
 			int toTabs = (toContent + 2) % 4;
 			bool[] sides = new bool[4];
 			for (int i = 0; i < 4; i++)

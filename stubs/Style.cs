@@ -42,13 +42,6 @@ namespace Infragistics.WebUI.Shared
 			return style != null && (!style.IsEmpty || style.ViewState.Count > 0);
 		}
 
-		/// <summary>Marks every stored value dirty, so the next save writes all of them.</summary>
-		public void SetDirty()
-		{
-			foreach (string key in ViewState.Keys)
-				ViewState.SetItemDirty(key, true);
-		}
-
 		public override void Reset()
 		{
 			base.Reset();
