@@ -98,4 +98,3 @@ namespace Tests
 		}
 	}
 }
-namespace Tests { public class Dump { [Xunit.Fact] public void D() { foreach (var t in new[]{Infragistics.WebUI.UltraWebTab.BrowserTarget.UpLevel, Infragistics.WebUI.UltraWebTab.BrowserTarget.DownLevel}) { var m = typeof(RenderTests).GetMethod("MakeTabs", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Static); var tab=(Infragistics.WebUI.UltraWebTab.UltraWebTab)m.Invoke(null,new object[]{t}); tab.DefaultTabStyle.BackColor = System.Drawing.Color.Silver; var r = typeof(RenderTests).GetMethod("Render", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Static); System.IO.File.WriteAllText("/tmp/out_"+t+".html",(string)r.Invoke(null,new object[]{tab})); } } } }
