@@ -9,6 +9,7 @@ repo=$(cd "$(dirname "$0")/.." && pwd)
 run=$(mktemp -d)
 fcgi=$((port + 1000))
 cat > "$run/nginx.conf" <<EOF
+user root;
 worker_processes 1;
 daemon off;
 pid $run/nginx.pid;
