@@ -391,11 +391,12 @@ namespace Infragistics.WebUI.UltraWebTab
 		}
 
 		/// <summary>
-		/// True when each edge of a rounded tab needs a row of its own.
+		/// True when each edge of a rounded tab needs a row of its own: when the edges are rotated,
+		/// which happens on tabs at the left or the right side only.
 		/// </summary>
 		internal bool IsExtraRow()
 		{
-			return IsRotateEdge() && (int)rp.TabOrientation >= 4;
+			return IsRotateEdge();
 		}
 		#endregion Rounded edges
 
@@ -423,9 +424,9 @@ namespace Infragistics.WebUI.UltraWebTab
 			string bWidth = s.BorderWidth.IsEmpty ? (rp.ThreeDEffect ? "2px" : "1px") : s.BorderWidth.ToString(CultureInfo.InvariantCulture);
 			string bStyle = (s.BorderStyle == BorderStyle.NotSet) ? (rp.ThreeDEffect ? "outset" : "solid") : s.BorderStyle.ToString().ToLower();
 			string bColor = s.BorderColor.IsEmpty ? (rp.ThreeDEffect ? string.Empty : "#808080") : toString(s.BorderColor);
-			if (s.BorderStyle == BorderStyle.NotSet && s.BorderWidth.IsEmpty && s.BorderColor.IsEmpty && !rp.ThreeDEffect && !BorderDetailsSet(s))
+			if (s.BorderStyle == BorderStyle.NotSet && s.BorderWidth.IsEmpty && s.BorderColor.IsEmpty && !rp.ThreeDEffect && s.BorderDetails.IsEmpty())
 				return string.Empty;
-			if (bStyle == "none" || bStyle == "notset")
+			if (bStyle == "none")
 				return "border-style:none;";
 
 			BorderDetails d = s.BorderDetails;
@@ -449,11 +450,6 @@ namespace Infragistics.WebUI.UltraWebTab
 					str.Append(side).Append("-color:").Append(color).Append(';');
 			}
 			return str.ToString();
-		}
-
-		private static bool BorderDetailsSet(Style s)
-		{
-			return !s.BorderDetails.IsEmpty();
 		}
 
 		/// <summary>
