@@ -340,19 +340,27 @@ namespace Infragistics.WebUI.UltraWebTab
 		}
 
 		/// <summary>
+		/// The rounded image of a state placed at the horizontal position given, lowered by
+		/// ShiftOfImages unless the tab is selected; nothing when there is no image.
+		/// </summary>
+		private void AppendRoundImage(StringBuilder str, string horizontal, int state)
+		{
+			string image = RoundImage(state);
+			if (image == null)
+				return;
+			int shift = (state == 2) ? 0 : rp.RoundedImage.ShiftOfImages;
+			str.Append("background-image:url(").Append(image).Append(");background-repeat:no-repeat;");
+			str.Append("background-position:").Append(horizontal).Append(' ').Append(shift).Append("px;");
+		}
+
+		/// <summary>
 		/// The style of an edge cell of a rounded tab: its part of the image, lowered by
 		/// ShiftOfImages unless the tab is selected.
 		/// </summary>
 		internal string WriteEdge(int leftRight, int state)
 		{
 			StringBuilder str = new StringBuilder("font-size:2px;cursor:default;");
-			string image = RoundImage(state);
-			if (image != null)
-			{
-				int shift = (state == 2) ? 0 : rp.RoundedImage.ShiftOfImages;
-				str.Append("background-image:url(").Append(image).Append(");background-repeat:no-repeat;");
-				str.Append("background-position:").Append(leftRight == 0 ? "left" : "right").Append(' ').Append(shift).Append("px;");
-			}
+			AppendRoundImage(str, leftRight == 0 ? "left" : "right", state);
 			if (roundCenter == 1)
 			{
 				Style s = StateStyle(null, state);
@@ -465,10 +473,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			else if (roundCenter == 2 && state >= 0 && flag != 8)
 			{
 				RoundedImage ri = rp.RoundedImage;
-				int shift = (state == 2) ? 0 : ri.ShiftOfImages;
-				string position = (ri.FillStyle == RoundedImageStyle.RightMergedWithCenter) ? "right" : (-ri.LeftSideWidth) + "px";
-				s.Append("background-image:url(").Append(RoundImage(state)).Append(");background-repeat:no-repeat;");
-				s.Append("background-position:").Append(position).Append(' ').Append(shift).Append("px;");
+				AppendRoundImage(s, (ri.FillStyle == RoundedImageStyle.RightMergedWithCenter) ? "right" : (-ri.LeftSideWidth) + "px", state);
 			}
 			string rules = style.CustomRules.Trim();
 			if (rules.Length > 0)

@@ -32,7 +32,7 @@ namespace Infragistics.WebUI.Shared
 
 		public Cursors Cursor
 		{
-			get { object o = ViewState[CursorKey]; return o is Cursors ? (Cursors)o : Cursors.NotSet; }
+			get { return Get(ViewState, CursorKey, Cursors.NotSet); }
 			set { Set(ViewState, CursorKey, value == Cursors.NotSet ? (object)null : value); }
 		}
 
@@ -79,6 +79,12 @@ namespace Infragistics.WebUI.Shared
 			return keys;
 		}
 
+		internal static T Get<T>(System.Web.UI.StateBag bag, string key, T def)
+		{
+			object o = bag[key];
+			return (o is T) ? (T)o : def;
+		}
+
 		internal static void Set(System.Web.UI.StateBag bag, string key, object value)
 		{
 			if (value == null)
@@ -101,7 +107,7 @@ namespace Infragistics.WebUI.Shared
 		public Unit Bottom { get { return Get("B"); } set { Put("B", value); } }
 		public Unit Left { get { return Get("L"); } set { Put("L", value); } }
 
-		Unit Get(string side) { object o = bag[prefix + side]; return o is Unit ? (Unit)o : Unit.Empty; }
+		Unit Get(string side) { return Style.Get(bag, prefix + side, Unit.Empty); }
 		void Put(string side, Unit value) { Style.Set(bag, prefix + side, value.IsEmpty ? (object)null : value); }
 	}
 
@@ -144,11 +150,11 @@ namespace Infragistics.WebUI.Shared
 			return true;
 		}
 
-		Color GetColor(string side) { object o = bag["S_BC" + side]; return o is Color ? (Color)o : Color.Empty; }
+		Color GetColor(string side) { return Style.Get(bag, "S_BC" + side, Color.Empty); }
 		void PutColor(string side, Color value) { Style.Set(bag, "S_BC" + side, value.IsEmpty ? (object)null : value); }
-		Unit GetWidth(string side) { object o = bag["S_BW" + side]; return o is Unit ? (Unit)o : Unit.Empty; }
+		Unit GetWidth(string side) { return Style.Get(bag, "S_BW" + side, Unit.Empty); }
 		void PutWidth(string side, Unit value) { Style.Set(bag, "S_BW" + side, value.IsEmpty ? (object)null : value); }
-		BorderStyle GetStyle(string side) { object o = bag["S_BS" + side]; return o is BorderStyle ? (BorderStyle)o : BorderStyle.NotSet; }
+		BorderStyle GetStyle(string side) { return Style.Get(bag, "S_BS" + side, BorderStyle.NotSet); }
 		void PutStyle(string side, BorderStyle value) { Style.Set(bag, "S_BS" + side, value == BorderStyle.NotSet ? (object)null : value); }
 	}
 
