@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -23,9 +24,15 @@ namespace Tests
 			Assert.Equal("click:Two:t2;", WebHost.Log(back));
 			Assert.Contains(";sel=1;", WebHost.State(back));
 
-			// a down-level link posts back the index too: TabClick is still raised once
-			back = WebHost.Post("", page, Fields("tabs", "2", "__EVENTTARGET", "tabs", "__EVENTARGUMENT", "2"));
+			// a down-level link sets the field through the form's name and posts back the index
+			// too: the form must carry that name, and TabClick is still raised once
+			page = WebHost.Get("", WebHost.DownLevelAgent);
+			Match link = Regex.Match(page, "javascript:document\\.(\\w+)\\.(\\w+)\\.value='2';__doPostBack\\('(\\w+)','2'\\)");
+			Assert.True(link.Success, "no down-level link to the third tab");
+			Assert.Matches("<form [^>]*name=\"" + link.Groups[1].Value + "\"", page);
+			back = WebHost.Post("", page, Fields(link.Groups[2].Value, "2", "__EVENTTARGET", link.Groups[3].Value, "__EVENTARGUMENT", "2"), WebHost.DownLevelAgent);
 			Assert.Equal("click:Three:;", WebHost.Log(back));
+			Assert.Contains(";sel=2;", WebHost.State(back));
 		}
 
 		[Fact]

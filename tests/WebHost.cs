@@ -17,6 +17,7 @@ namespace Tests
 	{
 		public const int Port = 8091;
 		public const string UpLevelAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1)";
+		public const string DownLevelAgent = "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36";
 		public static readonly string Repo = FindRepo();
 		readonly Process server;
 
@@ -53,26 +54,26 @@ namespace Tests
 			return dir;
 		}
 
-		static WebClient Client()
+		static WebClient Client(string agent)
 		{
 			WebClient c = new WebClient();
-			c.Headers[HttpRequestHeader.UserAgent] = UpLevelAgent;
+			c.Headers[HttpRequestHeader.UserAgent] = agent;
 			return c;
 		}
 
-		public static string Get(string query)
+		public static string Get(string query, string agent = UpLevelAgent)
 		{
-			return Client().DownloadString("http://127.0.0.1:" + Port + "/Default.aspx" + query);
+			return Client(agent).DownloadString("http://127.0.0.1:" + Port + "/Default.aspx" + query);
 		}
 
 		/// <summary>Posts the page back with its view state and the given fields.</summary>
-		public static string Post(string query, string page, NameValueCollection fields)
+		public static string Post(string query, string page, NameValueCollection fields, string agent = UpLevelAgent)
 		{
 			NameValueCollection form = new NameValueCollection();
 			foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
 				form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
 			form.Add(fields);
-			return System.Text.Encoding.UTF8.GetString(Client().UploadValues("http://127.0.0.1:" + Port + "/Default.aspx" + query, form));
+			return System.Text.Encoding.UTF8.GetString(Client(agent).UploadValues("http://127.0.0.1:" + Port + "/Default.aspx" + query, form));
 		}
 
 		public static string State(string page)
