@@ -1034,6 +1034,7 @@ namespace Infragistics.WebUI.UltraWebTab
             { i = System.Convert.ToInt16(eventArgument); }
             catch (System.ArgumentException) { }
             catch (System.FormatException) { }
+            catch (System.OverflowException) { }
             // The click is ignored when LoadPostData already handled a change (postValue is -1 or
             // more), so one click never raises TabClick twice. Arguments that fail to parse leave
             // i at -1 and are ignored too.

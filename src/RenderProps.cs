@@ -247,6 +247,8 @@ namespace Infragistics.WebUI.UltraWebTab
 					
 					try {id = Convert.ToInt16(s[0]);} 
 					catch(ArgumentException) {}
+					catch(FormatException) {}
+					catch(OverflowException) {}
 
 					if (id-- >= 0) {
 						Tab tab = (id < 0) ? null : Tabs.GetTab(id);
@@ -307,6 +309,12 @@ namespace Infragistics.WebUI.UltraWebTab
 				return Convert.ToInt16(selTab);
 			}
 			catch (ArgumentException) 
+			{
+			}
+			catch (FormatException) 
+			{
+			}
+			catch (OverflowException) 
 			{
 			}
 			return -2;
@@ -400,11 +408,10 @@ namespace Infragistics.WebUI.UltraWebTab
 			object[] values = new Object[9];
 			values[0] = ownerState;
 
-			// check to see if we need to save the info into the htmlBuffer
+			// an empty collection still saves its actions, so a clear survives the postback
 			if (tabs != null)
 			{
-				if (tabs.Count > 0)
-					values[1] = ((IStateManager)tabs).SaveViewState();
+				values[1] = ((IStateManager)tabs).SaveViewState();
 			}
 
 			// save all the style's viewstates if they are defined

@@ -519,9 +519,9 @@ namespace Infragistics.WebUI.UltraWebTab
 					}
 				}
 			}
-			// DefaultRounded keeps its own black and white border but still takes the shift
-			// choice.
-			if (ii != DefaultRounded)
+			// DefaultRounded, LightBorder and BlueBorder keep their own border but still take the
+			// shift choice.
+			if (ii != DefaultRounded && ii != LightBorder && ii != BlueBorder)
 			this.DoBorder();
 			this.DoShift();
 			if (this.rp.designMode)
@@ -559,7 +559,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			// 190*6/10 = 114. Neither result can leave 0..255 for any depth.
 			Color aa = Color.FromArgb(r + (255-r) * ss / 9, g + (255-g) * ss / 9, b + (255-b) * ss / 9);
 			Color bb = Color.FromArgb(r * 6 / (ss + 4), g * 6 / (ss + 4), b * 6 / (ss + 4));
-			if (ii == 2)	//color A <=> B
+			if (ii == 1)	//Inset: color A <=> B
 			{
 				Color tmp;
 				tmp = bb;

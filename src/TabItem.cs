@@ -570,6 +570,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			this.TargetUrl = tab.ContentPane.TargetUrl;
 			this.UserControlUrl = tab.ContentPane.UserControlUrl;
 			this.BorderStyle = tab.ContentPane.BorderStyle;
+			this.BorderWidth = tab.ContentPane.BorderWidth;
 			// The content pane and template are shared by reference with the source tab, not
 			// copied, so both tabs then point at one pane.
 			this.contentPane = tab.contentPane;

@@ -57,10 +57,9 @@ namespace Infragistics.WebUI.UltraWebTab
 		{
 			if (destinationType == typeof(string))
 			{
-				// A null tag becomes "". Any other object is returned without conversion, so it
-				// may not be a string.
+				// A null tag becomes "". Any other object gives its ToString.
 				if (value != null)
-					return value;
+					return value.ToString();
 				return "";
 			}
 			else if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))

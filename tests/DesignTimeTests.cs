@@ -125,6 +125,7 @@ namespace Tests
 			TypeConverter converter = TypeDescriptor.GetProperties(typeof(Tab))["Tag"].Converter;
 			object tag = converter.ConvertFrom("typed");
 			Assert.Equal("typed", converter.ConvertTo(tag, typeof(string)));
+			Assert.Equal("5", converter.ConvertToString(5));
 			Assert.True(converter.CanConvertTo(typeof(InstanceDescriptor)));
 			Assert.Equal("typed", ((InstanceDescriptor)converter.ConvertTo(tag, typeof(InstanceDescriptor))).Invoke());
 		}

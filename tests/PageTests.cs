@@ -36,12 +36,18 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EmptyHiddenFieldChangesNothing()
+		public void EmptyOrMalformedPostedValuesChangeNothing()
 		{
 			string page = WebHost.Get("?do=object");
-			string back = WebHost.Post("", page, Fields("tabs", ""));
-			Assert.Equal("", WebHost.Log(back));
-			Assert.Contains(";sel=1;", WebHost.State(back));
+			// empty, a selection that is not a number or out of range, a record whose id is not a number
+			foreach (string value in new[] { "", "x", "99999", "1\u0001x\u00022\u0002Renamed" })
+			{
+				string back = WebHost.Post("", page, Fields("tabs", value));
+				Assert.Equal("", WebHost.Log(back));
+				Assert.Contains("items=One,,Two,Three,;sel=1;", WebHost.State(back));
+			}
+			// an event argument out of range is ignored too
+			Assert.Equal("", WebHost.Log(WebHost.Post("", page, Fields("tabs", "", "__EVENTTARGET", "tabs", "__EVENTARGUMENT", "99999"))));
 		}
 
 		[Fact]
@@ -65,6 +71,11 @@ namespace Tests
 			string back = WebHost.Post("", page, Fields());
 			Assert.Contains(expected, WebHost.State(back));
 			Assert.Contains("pane One", back);
+
+			// with every tab removed, the tabs stay removed
+			page = WebHost.Get("?do=clear");
+			Assert.Contains("items=;", WebHost.State(page));
+			Assert.Contains("items=;", WebHost.State(WebHost.Post("", page, Fields())));
 		}
 
 		[Fact]

@@ -57,6 +57,9 @@ protected void Page_Load(object sender, EventArgs e)
 			tabs.RoundedImage.ShiftOfImages = 3;
 			tabs.SelectedTab = 2;
 			break;
+		case "clear":
+			tabs.Tabs.Clear();
+			break;
 		case "index":
 			tabs.SelectedTabIndex = 2;
 			break;
